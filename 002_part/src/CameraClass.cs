@@ -262,7 +262,7 @@ public class CameraClass : MonoBehaviour {
         // During an aerobomb the camera zooms in at 2 units per second, and OnGUI ignores the
         // wheel.
         if (LevelGame.IsAeroBomb())
-            ZoomCamera(-Time.deltaTime*2f);
+            ZoomCamera(Time.deltaTime*2f);
         
         UpdatePosition();
     }

@@ -1,5 +1,11 @@
 using UnityEngine;
 
+public enum LOCALIZATION {
+	DEFAULT,
+	ENGLISH,
+	RUSSIAN
+}
+
 [System.Serializable]
 public class MaterialToLocalizate{
 	public Material	material;

@@ -1,0 +1,5 @@
+public enum LS_TOUCH_STATE {
+	WAIT_FOR_DOWN,
+	WAIT_FOR_UP,
+	SLIDE
+}
