@@ -33,15 +33,20 @@ namespace UnityEngine
         /// <summary>Clears everything, kept objects too, and loads the scene at time 0.</summary>
         public static void Start(string scene)
         {
-            foreach (GameObject go in objects.ToArray())
-                if (go.transform.parent == null)
-                    Object.Destroy(go);
+            DestroyScene(false);
             Time.time = 0;
             _button = false;
             later.Clear();
             _routines.Clear();
             levelToLoad = null;
             Load(scene);
+        }
+
+        static void DestroyScene(bool spareKept)
+        {
+            foreach (GameObject go in objects.ToArray())
+                if (go.transform.parent == null && !(spareKept && go.kept))
+                    Object.Destroy(go);
         }
 
         /// <summary>Builds the scene, then Awake for every behaviour of its active objects.</summary>
@@ -193,9 +198,7 @@ namespace UnityEngine
                 answer();
             if (levelToLoad != null)
             {
-                foreach (GameObject go in objects.ToArray())
-                    if (go.transform.parent == null && !go.kept)
-                        Object.Destroy(go);
+                DestroyScene(true);
                 string scene = levelToLoad;
                 levelToLoad = null;
                 Load(scene);
