@@ -15,6 +15,8 @@ public class GameSceneTests : Play
         Start("02_game");
         Assert.Contains("camera (0.00, 2.71, -4.70)", Run("move 100 500", "show"));
         Assert.Contains("camera (-5.17, 2.88, 0.00)", Run("down 100 500", "move 300 500", "up 300 500", "wheel 1", "move 300 500", "show"));
+        Start("shop");
+        CameraClass.SetStartPosition(null);
     }
 
     [Fact]

@@ -131,7 +131,8 @@ public class CameraClass : MonoBehaviour {
     public static void SetStartPosition(CameraStartPosition cameraStartPosition)
     {
         Reset (cameraStartPosition);
-        _camera.SetPosition();
+        if (_camera != null)
+            _camera.SetPosition();
     }
 
     public static void Deactivate()
@@ -220,7 +221,7 @@ public class CameraClass : MonoBehaviour {
             _level.MoveRemoveBomb(ray, true);
             _level.NeedRemoveBomb();
         }
-        if (!GameMenu.IsWaiting())
+        if (_level != null && !GameMenu.IsWaiting())
             _level.WaitForDoubleClick();
         
         touchState = TOUCH_STATE.DEFAULT;
