@@ -80,7 +80,7 @@ public partial class LevelSelect : MonoBehaviour {
 		foreach(Transform child in locations.transform){
 			// Scene children are named "LOCATION_n"; a name without an underscore part would throw
 			// in int.Parse.
-			string[] nameSplitted = child.name.Split("_"[0]);
+			string[] nameSplitted = child.name.Split('_');
 			if(nameSplitted[0] == "LOCATION"){
 				if(int.Parse(nameSplitted[1])>_maxLoc){
 					arrayToDelete.Add(child);
@@ -167,7 +167,7 @@ public partial class LevelSelect : MonoBehaviour {
 		}
 		
 		foreach(Transform child in _this.locations.transform){
-			string[] nameSplitted = child.name.Split("_"[0]);
+			string[] nameSplitted = child.name.Split('_');
 			if(nameSplitted[0] == "LOCATION"){
 				int pos = int.Parse(nameSplitted[1]);
 				foreach(Transform childL in child){
@@ -253,7 +253,7 @@ public partial class LevelSelect : MonoBehaviour {
 			if (Physics.Raycast (camera.ScreenPointToRay(pos), out hit ,100)) {
 				s = hit.transform.name;
 			}
-			string[] sa = s.Split("_"[0]);
+			string[] sa = s.Split('_');
 			switch(sa[0]){
 				case "LOCATION":
 					// Tapping the centred location acts on it; tapping another one only slides to

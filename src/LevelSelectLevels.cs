@@ -14,7 +14,7 @@ public partial class LevelSelect {
 		foreach(GameObject go in hideBonus)
 			go.SetActiveRecursively(!lastLocation);
 		foreach(Transform child in levels.transform){
-			string[] nameSplitted = child.name.Split("_"[0]);
+			string[] nameSplitted = child.name.Split('_');
 			if(nameSplitted[0] == "LEVEL" && child.gameObject.active){
 				int level = GetLocation()*20 + int.Parse(nameSplitted[1]) - (lastLocation ? 5 : 0);
 				bool open = level == GetLocation()*20 || PlayerProgressDemolition.GetStars(level - 1) > 0;
