@@ -177,7 +177,7 @@ public class CameraClass : MonoBehaviour {
     {
         // Pitch floor that keeps the camera above CAMERA_MIN_HEIGHT. With focus y 1.3 and distance
         // 2, asin(0.5) is 30°, so y may not go below -30.
-        yMinLimit = - Mathf.Asin(Mathf.Max(_currentTarget.y - CONST.CAMERA_MIN_HEIGHT, 0)/distance)*180/Mathf.PI;
+        yMinLimit = - Mathf.Asin(Mathf.Max(_currentTarget.y - CONST.CAMERA_MIN_HEIGHT, 0)/distance)*Mathf.Rad2Deg;
         yMinLimit = Mathf.Max(yMinLimit, -CONST.CAMERA_Y_MAX);
         
         if (x < -360)

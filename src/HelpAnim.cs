@@ -31,7 +31,7 @@ public class HelpAnim : MonoBehaviour {
 	
 	public void Start(){
 		for(int i=0;i<russianText.Length;i++){
-			if(i>=(textMeshes.Length))
+			if(i>=textMeshes.Length)
 				return;
 			// Third material is reused as the font material, so materialsToAnim needs at least
 			// three entries.

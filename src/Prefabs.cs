@@ -42,8 +42,7 @@ public class Prefabs : MonoBehaviour
         
         if (_prefabs.woodFirePrefab != null)
         {
-            GameObject newFire = ((GameObject)Instantiate(_prefabs.woodFirePrefab));
-            return newFire;
+            return (GameObject)Instantiate(_prefabs.woodFirePrefab);
         }
         
         // Returns null when no fire prefab is assigned, so callers must handle null.
@@ -55,7 +54,6 @@ public class Prefabs : MonoBehaviour
         if (_prefabs == null)
             _prefabs = (Prefabs) GameObject.FindObjectOfType(typeof(Prefabs));
         
-        GameObject newFire = (GameObject)Instantiate(_prefabs.burnPrefab);
-        return newFire;
+        return (GameObject)Instantiate(_prefabs.burnPrefab);
     }
 }

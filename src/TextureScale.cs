@@ -10,10 +10,10 @@ public class TextureScale : MonoBehaviour
 		Texture2D result = new Texture2D(targetWidth, targetHeight, source.format, true);
 		Color[] rpixels = result.GetPixels(0);
 		// Simplifies to 1/targetWidth, so a target of 4 samples u at 0, 0.25, 0.5, 0.75.
-		float incX = (1.0f / (float)source.width) * ((float)source.width / (float)targetWidth);
-		float incY = (1.0f / (float)source.height) * ((float)source.height / (float)targetHeight);
+		float incX = (1.0f / source.width) * ((float)source.width / targetWidth);
+		float incY = (1.0f / source.height) * ((float)source.height / targetHeight);
 		for(int px=0; px<rpixels.Length; px++)
-			rpixels[px] = source.GetPixelBilinear(incX*((float)px%targetWidth), incY*((float)Mathf.Floor(px/targetWidth)));
+			rpixels[px] = source.GetPixelBilinear(incX*(px%targetWidth), incY*Mathf.Floor(px/targetWidth));
 		result.SetPixels(rpixels, 0);
 		result.Apply();
 		return result;

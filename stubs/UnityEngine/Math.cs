@@ -142,6 +142,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = (float)Math.PI;
+        public const float Rad2Deg = 180 / PI;
 
         public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
         public static float Max(float a, float b) { return Math.Max(a, b); }
